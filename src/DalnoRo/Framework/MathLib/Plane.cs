@@ -86,8 +86,12 @@ namespace DalnoRo.Framework.MathLib
 		public static Plane[] Transform(Plane[] planes, ref Quaternion rotation)
 		{
 			Matrix matrix = Matrix.RotationQuaternion(rotation);
-			Diag.Error("Not implemented");
-			return new Plane[0];
+			Plane[] result = new Plane[planes.Length];
+			for (int i = 0; i < planes.Length; i++)
+			{
+				Plane.Transform(ref planes[i], ref matrix, out result[i]);
+			}
+			return result;
 		}
 
 		public static Plane Transform(Plane plane, Quaternion rotation)

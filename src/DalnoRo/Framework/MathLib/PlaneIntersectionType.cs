@@ -1,0 +1,9 @@
+namespace DalnoRo.Framework.MathLib
+{
+    public enum PlaneIntersectionType
+    {
+        Back,
+        Front,
+        Intersecting
+    }
+}

@@ -67,6 +67,7 @@ namespace DalnoRo.Framework.Tests
                 Assert.Equal(120, state.getWheelVelocity());
                 Assert.True(state.wasHit(EMouseButton.Left));
                 Assert.Equal(EMouseButton.Left, state.getButtonStates());
+                Assert.Equal(EMouseButton.Left, state.getLastButtonStates());
 
                 mouse.update();
                 Assert.False(state.wasHit(EMouseButton.Left));

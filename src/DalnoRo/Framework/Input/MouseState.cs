@@ -199,6 +199,7 @@ namespace DalnoRo.Framework.Input
 		internal void PressButton(EMouseButton p_button)
 		{
 			_buttons |= p_button;
+			_button_last = p_button;
 			raise_ButtonDown();
 		}
         /// <summary>
